@@ -44,6 +44,11 @@ namespace WP7Weather.ViewModel
             }
         }        
 
+        /// <summary>
+        /// Set by MainPage once it shows weather.
+        /// </summary>
+        public bool IsDataLoaded { get; set; }
+
         #region PropertyChanged
         public event PropertyChangedEventHandler PropertyChanged;
         private void NotifiyPropertyChanged(string propertyName)
