@@ -97,12 +97,14 @@ namespace System.Windows
 
         public object FindName(string name)
         {
-            return Tree(this).OfType<FrameworkElement>().FirstOrDefault(e => e.Name == name);
+            return Tree(this, false).OfType<FrameworkElement>().FirstOrDefault(e => e.Name == name);
         }
 
-        internal static IEnumerable<UIElement> Tree(UIElement element)
+        internal static IEnumerable<UIElement> Tree(UIElement element, bool visibleOnly)
         {
-            return new[] { element }.Concat(element.Items.SelectMany(Tree));
+            if (visibleOnly && element.Visibility == Visibility.Collapsed)
+                return Enumerable.Empty<UIElement>();
+            return new[] { element }.Concat(element.Items.SelectMany(e => Tree(e, visibleOnly)));
         }
 
         internal void RaiseLoaded()

@@ -1,9 +1,88 @@
+using System.Diagnostics;
+using System.IO;
 using Xunit;
 
 namespace WP7Weather.Tests
 {
-    public class AppTests
+    public class AppTests : IClassFixture<WebServices>
     {
+        private const string Seattle = "47.6,-122.3";
+        private readonly WebServices services;
+
+        public AppTests(WebServices services)
+        {
+            this.services = services;
+        }
+
+        /// <summary>
+        /// Runs the built Emulator on the phone whose storage is in home and types the commands;
+        /// returns the pages it printed, the start page first.
+        /// </summary>
+        private string[] Emulator(string home, string location, params string[] commands)
+        {
+            var start = new ProcessStartInfo("dotnet", WebServices.Built("Emulator")) { RedirectStandardInput = true, RedirectStandardOutput = true };
+            start.Environment["XDG_DATA_HOME"] = home;
+            start.Environment["http_proxy"] = services.Url;
+            start.Environment.Remove("PHONE_LOCATION");
+            if (location != null)
+                start.Environment["PHONE_LOCATION"] = location;
+            using (var process = Process.Start(start))
+            {
+                process.StandardInput.Write(string.Join("\n", commands) + "\nquit\n");
+                process.StandardInput.Close();
+                string output = process.StandardOutput.ReadToEnd();
+                Assert.True(process.WaitForExit(60000));
+                return output.Substring(output.IndexOf("== ")).Split("== ");
+            }
+        }
+
+        private static string NewPhone()
+        {
+            return Directory.CreateTempSubdirectory("phone").FullName;
+        }
+
+        [Fact]
+        public void FirstStartPicksACityAndTheNextStartShowsItsWeather()
+        {
+            string phone = NewPhone();
+            var pages = Emulator(phone, null, "tap Submit", "type CityAutoComplete Sea", "type CityAutoComplete Tac", "type CityAutoComplete Seattle", "tap Submit");
+            Assert.StartsWith("Cities", pages[1]);
+            Assert.StartsWith("Cities", pages[2]);
+            Assert.Contains("\n  Seattle\n", pages[3]);
+            Assert.Contains("\n  Tacoma\n", pages[4]);
+            string weather = "MainPage ==\nWEATHER\nSeattle\n11°C\nCloudy\nHumidity: 80%\nWind: S at 7 mph\n";
+            Assert.StartsWith(weather, pages[6]);
+            Assert.Equal(4, pages[6].Split("High: ").Length - 1);
+            Assert.Contains("Rain\nHigh: 12°C\nLow: 6°C\n", pages[6]);
+            Assert.StartsWith(weather, Emulator(phone, null)[1]);
+        }
+
+        [Fact]
+        public void AnUnknownCityIsToldAndCitiesOpens()
+        {
+            var pages = Emulator(NewPhone(), null, "type CityAutoComplete Atlantis", "tap Submit");
+            Assert.EndsWith("MessageBox: Sorry, we couldn't find the weather for Atlantis. Please choose another city.\n", pages[2]);
+            Assert.StartsWith("Cities", pages[3]);
+        }
+
+        [Fact]
+        public void PrivacySwitchHidesUseMyLocation()
+        {
+            var pages = Emulator(NewPhone(), Seattle, "type CityAutoComplete Seattle", "tap Submit", "tap Privacy", "tap LocationSwitch", "tap Return", "tap Change city");
+            Assert.Contains("[Use my location]", pages[1]);
+            Assert.Contains("Use my location: On", pages[4]);
+            Assert.Contains("Use my location: Off", pages[5]);
+            Assert.StartsWith("MainPage", pages[6]);
+            Assert.DoesNotContain("[Use my location]", pages[7]);
+        }
+
+        [Fact]
+        public void UseMyLocationFindsTheTown()
+        {
+            Assert.Contains("CityAutoComplete: Seattle\n", Emulator(NewPhone(), Seattle, "tap Use my location")[2]);
+            Assert.DoesNotContain("[Use my location]", Emulator(NewPhone(), null)[1]);
+        }
+
         [Fact]
         public void LocationIsEnabledUntilSwitchedOff()
         {
@@ -13,6 +92,5 @@ namespace WP7Weather.Tests
             Settings.SetLocationEnabled(true);
             Assert.True(Settings.IsLocationEnabled());
         }
-
     }
 }

@@ -1,0 +1,86 @@
+using System;
+using System.Windows;
+using System.Windows.Navigation;
+using Microsoft.Phone.Controls;
+using SimpleWeather.Common.Model;
+using SimpleWeather.Common.Utility;
+
+namespace WP7Weather
+{
+    /// <summary>
+    /// Shows the weather of the chosen city, or opens Cities when no city is saved.
+    /// </summary>
+    public partial class MainPage : PhoneApplicationPage
+    {
+        private bool replayingCache;
+
+        public MainPage()
+        {
+            InitializeComponent();
+        }
+
+        protected override void OnNavigatedTo(NavigationEventArgs e)
+        {
+            base.OnNavigatedTo(e);
+
+            if (string.IsNullOrEmpty(App.ViewModel.CurrentCity))
+                App.ViewModel.CurrentCity = Settings.GetSetting(GlobalConstants.City);
+            string city = App.ViewModel.CurrentCity;
+            if (string.IsNullOrEmpty(city))
+            {
+                NavigationService.Navigate(new Uri("/Cities.xaml", UriKind.Relative));
+                return;
+            }
+
+            PageTitle.Text = city;
+            var mapper = new WeatherMapper();
+            mapper.GetWeatherCompleted += ShowWeather;
+            if (!App.ViewModel.IsDataLoaded)
+            {
+                replayingCache = true;
+                mapper.BeginGetWeatherCached();
+                replayingCache = false;
+            }
+            mapper.BeginGetWeather(city);
+        }
+
+        private void ShowWeather(object sender, WeatherEventArgs e)
+        {
+            if (!e.AbleToFindCity)
+            {
+                // A cached "not found" may be another city's: the live reply decides.
+                if (replayingCache)
+                    return;
+                MessageBox.Show("Sorry, we couldn't find the weather for " + PageTitle.Text + ". Please choose another city.");
+                NavigationService.Navigate(new Uri("/Cities.xaml", UriKind.Relative));
+                return;
+            }
+
+            TemperatureText.Text = string.Format("{0}°C", e.CurrentConditions.TemperatureC);
+            CurrentConditionText.Text = e.CurrentConditions.Condition;
+            HumidityText.Text = e.CurrentConditions.Humidity;
+            WindText.Text = e.CurrentConditions.Wind;
+
+            ForecastPanel.Children.Clear();
+            foreach (var forecastDay in e.ForecastConditions)
+            {
+                var day = new ForecastDay();
+                day.ConditionText.Text = forecastDay.Day + ": " + forecastDay.Condition;
+                day.HighText.Text = string.Format("High: {0}°C", TempConverter.FromFtoC(forecastDay.High));
+                day.LowText.Text = string.Format("Low: {0}°C", TempConverter.FromFtoC(forecastDay.Low));
+                ForecastPanel.Children.Add(day);
+            }
+            App.ViewModel.IsDataLoaded = true;
+        }
+
+        private void ChangeCityClick(object sender, RoutedEventArgs e)
+        {
+            NavigationService.Navigate(new Uri("/Cities.xaml", UriKind.Relative));
+        }
+
+        private void PrivacyClick(object sender, RoutedEventArgs e)
+        {
+            NavigationService.Navigate(new Uri("/PrivacyInfo.xaml", UriKind.Relative));
+        }
+    }
+}
