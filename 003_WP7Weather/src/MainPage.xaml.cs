@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Navigation;
 using Microsoft.Phone.Controls;
+using Microsoft.Phone.Scheduler;
 using SimpleWeather.Common.Model;
 using SimpleWeather.Common.Utility;
 
@@ -12,6 +13,7 @@ namespace WP7Weather
     /// </summary>
     public partial class MainPage : PhoneApplicationPage
     {
+        private const string AgentTaskName = "SimpleWeatherTileUpdater";
         private bool replayingCache;
 
         public MainPage()
@@ -71,6 +73,14 @@ namespace WP7Weather
                 ForecastPanel.Children.Add(day);
             }
             App.ViewModel.IsDataLoaded = true;
+
+            // The background agent keeps the tile's weather up to date.
+            if (ScheduledActionService.Find(AgentTaskName) == null)
+            {
+                var task = new PeriodicTask(AgentTaskName);
+                task.Description = "Shows the weather of your city on the tile.";
+                ScheduledActionService.Add(task);
+            }
         }
 
         private void ChangeCityClick(object sender, RoutedEventArgs e)

@@ -1,15 +1,19 @@
 // Stand-in for the phone's shell and its user: opens the app's start page from its manifest, then reads
-// commands, one a line: "type NAME TEXT", "tap NAME-OR-CONTENT", "back", "quit". After each it runs the
+// commands, one a line: "type NAME TEXT", "tap NAME-OR-CONTENT", "back", "agent" (runs the
+// background agent and prints the tiles), "quit". After each it runs the
 // queued work until the app is idle and prints the page.
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using System.Xml.Linq;
 using Microsoft.Phone.Controls;
+using Microsoft.Phone.Scheduler;
+using Microsoft.Phone.Shell;
 
 namespace WindowsPhone
 {
@@ -40,6 +44,8 @@ namespace WindowsPhone
                 }
                 if (words[0] == "back")
                     frame.GoBack();
+                else if (words[0] == "agent")
+                    RunAgent(manifest, output);
                 else if (element is AutoCompleteBox && words.Length > 2)
                     ((AutoCompleteBox)element).Text = words[2];
                 else if (element is Button && words[0] == "tap")
@@ -51,6 +57,25 @@ namespace WindowsPhone
                 Dispatcher.UI.RunUntilIdle(Limit);
                 Print(frame, output);
             }
+        }
+
+        /// <summary>Runs the manifest's agent for the registered task, as the phone does, and prints the tiles.</summary>
+        private static void RunAgent(XElement manifest, TextWriter output)
+        {
+            var task = ScheduledActionService.Tasks.Values.OfType<PeriodicTask>().FirstOrDefault();
+            if (task == null)
+            {
+                output.WriteLine("No background task is scheduled.");
+                return;
+            }
+            var agent = manifest.Descendants().First(e => e.Name.LocalName == "BackgroundServiceAgent");
+            var taskAgent = (ScheduledTaskAgent)Activator.CreateInstance(Assembly.Load(agent.Attribute("Source").Value).GetType(agent.Attribute("Type").Value));
+            taskAgent.OnInvoke(task);
+            Dispatcher.UI.RunUntilIdle(Limit);
+            if (!taskAgent.Completed)
+                output.WriteLine("The background agent did not complete.");
+            foreach (var tile in ShellTile.ActiveTiles.Where(t => t.Data != null))
+                output.Write("Tile: " + tile.Data.Title + "\n" + tile.Data.BackContent);
         }
 
         private static UIElement Find(PhoneApplicationFrame frame, string name)

@@ -1,5 +1,7 @@
+using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace WP7Weather.Tests
@@ -81,6 +83,15 @@ namespace WP7Weather.Tests
         {
             Assert.Contains("CityAutoComplete: Seattle\n", Emulator(NewPhone(), Seattle, "tap Use my location")[2]);
             Assert.DoesNotContain("[Use my location]", Emulator(NewPhone(), null)[1]);
+        }
+
+        [Fact]
+        public void TheAgentPutsTheWeatherOnTheTile()
+        {
+            var pages = Emulator(NewPhone(), null, "agent", "type CityAutoComplete Seattle", "tap Submit", "agent");
+            Assert.EndsWith("No background task is scheduled.\n", pages[1]);
+            var highLow = new[] { "12/6", "11/5", "13/7", "15/7" };
+            Assert.EndsWith("Tile: 11°C, Cloudy\n" + string.Concat(Enumerable.Range(0, 4).Select(i => DateTime.Today.AddDays(i).ToString("ddd")[0] + ": " + highLow[i] + "°C\n")), pages[4]);
         }
 
         [Fact]
