@@ -1,7 +1,7 @@
 // Stand-in for the phone's shell and its user: opens the app's start page from its manifest, then reads
-// commands, one a line: "type NAME TEXT", "tap NAME-OR-CONTENT", "back", "agent" (runs the
-// background agent and prints the tiles), "quit". After each it runs the
-// queued work until the app is idle and prints the page.
+// commands, one a line: "type NAME TEXT", "tap NAME-OR-CONTENT", "back", "agent" (runs the background
+// agent and prints the tiles), "quit". After each it runs the queued work until the app is idle and
+// prints the page.
 using System;
 using System.IO;
 using System.Linq;
