@@ -29,7 +29,7 @@ namespace Microsoft.Phone.Controls
                 var assembly = Application.Current.GetType().Assembly;
                 using (var stream = assembly.GetManifestResourceStream(source.OriginalString.TrimStart('/')))
                 {
-                    string type = XElement.Load(stream).Attribute(XName.Get("Class", "http://schemas.microsoft.com/winfx/2006/xaml")).Value;
+                    string type = XElement.Load(stream).Attribute(Application.Xaml + "Class").Value;
                     Show((PhoneApplicationPage)Activator.CreateInstance(assembly.GetType(type)), true);
                 }
             });

@@ -14,6 +14,8 @@ namespace System.Windows
 {
     public class Application
     {
+        internal static readonly XNamespace Xaml = "http://schemas.microsoft.com/winfx/2006/xaml";
+
         public static Application Current { get; private set; }
         public UIElement RootVisual { get; set; }
 
@@ -37,7 +39,7 @@ namespace System.Windows
             foreach (var attribute in xml.Attributes())
             {
                 string name = attribute.Name.LocalName;
-                if (attribute.Name == XName.Get("Name", "http://schemas.microsoft.com/winfx/2006/xaml"))
+                if (attribute.Name == Xaml + "Name")
                     name = "Name";
                 else if (attribute.Name.Namespace != XNamespace.None || name.Contains('.') || attribute.Value.StartsWith("{"))
                     continue;
