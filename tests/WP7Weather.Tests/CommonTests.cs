@@ -49,6 +49,15 @@ namespace WP7Weather.Tests
         }
 
         [Fact]
+        public void AMalformedReplyIsReportedAsAnUnknownCity()
+        {
+            using (var store = IsolatedStorageFile.GetUserStoreForApplication())
+            using (var writer = new StreamWriter(store.OpenFile("LastWeather.xml", FileMode.Create)))
+                writer.Write("<xml_api_reply><weather>");
+            Assert.False(Weather(m => m.BeginGetWeatherCached()).AbleToFindCity);
+        }
+
+        [Fact]
         public void TempConverterTruncatesTowardZero()
         {
             Assert.Equal(21, TempConverter.FromFtoC(70));

@@ -69,14 +69,13 @@ namespace SimpleWeather.Common.Model
         {
             var args = new WeatherEventArgs();
             var list = new List<ForecastDTO>();
-            // Malformed XML throws here, outside the try, so it reaches the caller instead of the
-            // not-found event.
-            XDocument xdoc = XDocument.Parse(xml);
-            // Null when the reply has no current conditions; GetData then throws, which is treated
-            // as an unknown city.
-            XElement current = (from c in xdoc.Descendants("current_conditions") select c).FirstOrDefault();
             try
             {
+                // Malformed XML throws here and is treated as an unknown city.
+                XDocument xdoc = XDocument.Parse(xml);
+                // Null when the reply has no current conditions; GetData then throws, which is treated
+                // as an unknown city.
+                XElement current = (from c in xdoc.Descendants("current_conditions") select c).FirstOrDefault();
                 CurrentWeatherDTO weather = ParseCurrentWeather(current);
                 IEnumerable<XElement> forecasts = from f in xdoc.Descendants("forecast_conditions") select f;
                 foreach (XElement forecast in forecasts)
