@@ -85,11 +85,6 @@ namespace SimpleWeather.Common.Model
                 }
                 args.CurrentConditions = weather;
                 args.ForecastConditions = list;
-
-                if (GetWeatherCompleted != null)
-                {
-                    GetWeatherCompleted(this, args);
-                }
             }
             catch (Exception)
             {
@@ -100,6 +95,13 @@ namespace SimpleWeather.Common.Model
                 // Unlike the success path, this raises without a subscriber check and throws if
                 // none is attached.
                 GetWeatherCompleted(this, weatherEventArgs);
+                return;
+            }
+
+            // Raised outside the try, so a subscriber's exception is not taken for an unknown city.
+            if (GetWeatherCompleted != null)
+            {
+                GetWeatherCompleted(this, args);
             }
         }
 
