@@ -24,6 +24,12 @@ namespace SimpleWeather.Agent
 
         private void UpdateTileWithCurrentWeather(object sender, WeatherEventArgs e)
         {
+            // No weather came (unknown city or failed download): the tile stays as it is.
+            if (!e.AbleToFindCity)
+            {
+                NotifyComplete();
+                return;
+            }
             StandardTileData tileData = new StandardTileData();
             tileData.Title = string.Format("{0}°C, {1}", e.CurrentConditions.TemperatureC, e.CurrentConditions.Condition);
             tileData.BackTitle = string.Empty;

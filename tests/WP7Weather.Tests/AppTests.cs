@@ -95,6 +95,14 @@ namespace WP7Weather.Tests
         }
 
         [Fact]
+        public void TheAgentCompletesWhenNoWeatherComes()
+        {
+            var pages = Emulator(NewPhone(), null, "type CityAutoComplete Seattle", "tap Submit", "tap Change city", "type CityAutoComplete Atlantis", "tap Submit", "agent");
+            Assert.EndsWith("[Submit]\n", pages[6]);
+            Assert.StartsWith("Cities", pages[7]);
+        }
+
+        [Fact]
         public void LocationIsEnabledUntilSwitchedOff()
         {
             Assert.True(Settings.IsLocationEnabled());
