@@ -50,8 +50,9 @@ namespace WP7Weather
         {
             if (!e.AbleToFindCity)
             {
-                // A cached "not found" may be another city's: the live reply decides.
-                if (replayingCache)
+                // A cached "not found" may be another city's: the live reply decides. A failed
+                // download says nothing of the city: what is shown stays.
+                if (replayingCache || e.Error != null)
                     return;
                 MessageBox.Show("Sorry, we couldn't find the weather for " + PageTitle.Text + ". Please choose another city.");
                 NavigationService.Navigate(new Uri("/Cities.xaml", UriKind.Relative));

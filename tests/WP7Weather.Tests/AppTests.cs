@@ -9,11 +9,11 @@ namespace WP7Weather.Tests
     public class AppTests : IClassFixture<WebServices>
     {
         private const string Seattle = "47.6,-122.3";
-        private readonly WebServices services;
+        private string proxy;
 
         public AppTests(WebServices services)
         {
-            this.services = services;
+            proxy = services.Url;
         }
 
         /// <summary>
@@ -24,7 +24,7 @@ namespace WP7Weather.Tests
         {
             var start = new ProcessStartInfo("dotnet", WebServices.Built("Emulator")) { RedirectStandardInput = true, RedirectStandardOutput = true };
             start.Environment["XDG_DATA_HOME"] = home;
-            start.Environment["http_proxy"] = services.Url;
+            start.Environment["http_proxy"] = proxy;
             start.Environment.Remove("PHONE_LOCATION");
             if (location != null)
                 start.Environment["PHONE_LOCATION"] = location;
@@ -100,6 +100,10 @@ namespace WP7Weather.Tests
             var pages = Emulator(NewPhone(), null, "type CityAutoComplete Seattle", "tap Submit", "tap Change city", "type CityAutoComplete Atlantis", "tap Submit", "agent");
             Assert.EndsWith("[Submit]\n", pages[6]);
             Assert.StartsWith("Cities", pages[7]);
+            string phone = NewPhone();
+            Emulator(phone, null, "type CityAutoComplete Seattle", "tap Submit");
+            proxy = "http://127.0.0.1:1";
+            Assert.EndsWith("[Privacy]\n", Emulator(phone, null, "agent")[1]);
         }
 
         [Fact]

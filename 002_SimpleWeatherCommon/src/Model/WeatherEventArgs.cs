@@ -9,8 +9,12 @@ namespace SimpleWeather.Common.Model
         public CurrentWeatherDTO CurrentConditions;
         public List<ForecastDTO> ForecastConditions;
         /// <summary>
-        /// Defaults to true; only the parse-failure path sets it false, with both lists null.
+        /// Defaults to true; the parse-failure and failed-download paths set it false, with both lists null.
         /// </summary>
         public bool AbleToFindCity = true;
+        /// <summary>
+        /// The download's error when the request failed.
+        /// </summary>
+        public Exception Error;
     }
 }

@@ -43,6 +43,18 @@ namespace SimpleWeather.Common.Model
 
         private void WsFetchWeatherCompleted(object sender, DownloadStringCompletedEventArgs e)
         {
+            // A failed download is passed on as it is, and the last cached reply is kept.
+            if (e.Error != null)
+            {
+                var weatherEventArgs = new WeatherEventArgs();
+                weatherEventArgs.AbleToFindCity = false;
+                weatherEventArgs.Error = e.Error;
+                if (GetWeatherCompleted != null)
+                {
+                    GetWeatherCompleted(this, weatherEventArgs);
+                }
+                return;
+            }
             // Only reached with a null Error, so reading Result does not throw here.
             string xml = e.Result;
 

@@ -20,11 +20,11 @@ namespace SimpleWeather.Common.Model
         }
 
         /// <summary>
-        /// Failed downloads are swallowed: subscribers hear nothing at all when the request errors.
+        /// Failed downloads are passed on too: subscribers read e.Error.
         /// </summary>
         private void ClientDownloadStringCompleted(object sender, DownloadStringCompletedEventArgs e)
         {
-            if (e.Error == null && FetchWeatherCompleted != null)
+            if (FetchWeatherCompleted != null)
             {
                 FetchWeatherCompleted(this, e);
             }
