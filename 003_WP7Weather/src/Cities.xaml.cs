@@ -251,6 +251,8 @@ namespace WP7Weather {
         }
 
         void NewPosition(object sender, GeoPositionChangedEventArgs<GeoCoordinate> e) {
+            //One position is enough: later ones would overwrite what the user types next
+            _watcher.Stop();
             //If we have a new position, create a new request and pipe it to geocode
             ReverseGeocodeRequest request = new ReverseGeocodeRequest();
             request.Location = new GeocodeLocation() { Latitude = e.Position.Location.Latitude, Longitude = e.Position.Location.Longitude };
