@@ -82,9 +82,11 @@ namespace WP7Weather {
         }
 
         /// <summary>
-        /// Loads all the default cities into an ObservableCollection.
+        /// Loads all the default cities into an ObservableCollection, once: Loaded fires again
+        /// each time the page comes back into view.
         /// </summary>
         void Cities_Loaded(object sender, RoutedEventArgs e) {
+            Loaded -= Cities_Loaded;
             _cities.Add("Mexico City");
             _cities.Add("New York");
             _cities.Add("Los Angeles");
