@@ -29,7 +29,7 @@ namespace WP7Weather.ViewModel
             set
             {
                 _cities = value;
-                NotifiyPropertyChanged("Cities");
+                NotifyPropertyChanged("Cities");
             }
         }
 
@@ -40,7 +40,7 @@ namespace WP7Weather.ViewModel
             set
             {
                 _currentCity = value;
-                NotifiyPropertyChanged("CurrentCity");
+                NotifyPropertyChanged("CurrentCity");
             }
         }        
 
@@ -51,7 +51,7 @@ namespace WP7Weather.ViewModel
 
         #region PropertyChanged
         public event PropertyChangedEventHandler PropertyChanged;
-        private void NotifiyPropertyChanged(string propertyName)
+        private void NotifyPropertyChanged(string propertyName)
         {
             if (PropertyChanged != null)
                 PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
