@@ -19,7 +19,7 @@ namespace SimpleWeather.Agent
         {
             WeatherMapper wMapper = new WeatherMapper();
             wMapper.GetWeatherCompleted += UpdateTileWithCurrentWeather;
-            wMapper.BeginGetWeather(IsolatedStorageSettings.ApplicationSettings["City"].ToString());
+            wMapper.BeginGetWeather(IsolatedStorageSettings.ApplicationSettings[GlobalConstants.City].ToString());
         }
 
         private void UpdateTileWithCurrentWeather(object sender, WeatherEventArgs e)

@@ -10,6 +10,7 @@ using System.Device.Location;
 using System.Windows.Navigation;
 using System.Windows.Controls;
 
+using SimpleWeather.Common.Utility;
 using WP7Weather.Bing;
 
 namespace WP7Weather {
@@ -203,10 +204,10 @@ namespace WP7Weather {
                 return;
             App.ViewModel.CurrentCity = CityAutoComplete.SearchText;
             //Save city to isolated storage
-            if (IsolatedStorageSettings.ApplicationSettings.Contains("City"))
-                IsolatedStorageSettings.ApplicationSettings["City"] = CityAutoComplete.SearchText;
+            if (IsolatedStorageSettings.ApplicationSettings.Contains(GlobalConstants.City))
+                IsolatedStorageSettings.ApplicationSettings[GlobalConstants.City] = CityAutoComplete.SearchText;
             else
-                IsolatedStorageSettings.ApplicationSettings.Add("City", CityAutoComplete.SearchText);
+                IsolatedStorageSettings.ApplicationSettings.Add(GlobalConstants.City, CityAutoComplete.SearchText);
             NavigationService.Navigate(new Uri("/MainPage.xaml", UriKind.Relative));
         }
 
