@@ -88,14 +88,13 @@ namespace SimpleWeather.Common.Model
                 // Null when the reply has no current conditions; GetData then throws, which is treated
                 // as an unknown city.
                 XElement current = (from c in xdoc.Descendants("current_conditions") select c).FirstOrDefault();
-                CurrentWeatherDTO weather = ParseCurrentWeather(current);
+                args.CurrentConditions = ParseCurrentWeather(current);
                 IEnumerable<XElement> forecasts = from f in xdoc.Descendants("forecast_conditions") select f;
                 foreach (XElement forecast in forecasts)
                 {
                     list.Add(ParseForecastWeather(forecast));
 
                 }
-                args.CurrentConditions = weather;
                 args.ForecastConditions = list;
             }
             catch (Exception)
@@ -142,11 +141,8 @@ namespace SimpleWeather.Common.Model
             c.ImageUrl = GetGoogleImageUrl(GetData(current, "icon"));
             c.Wind = GetData(current, "wind_condition");
 
-            var tempF = GetData(current, "temp_f");
-            int.TryParse(tempF, out c.TemperatureF);
-
-            var tempC= GetData(current, "temp_c");
-            int.TryParse(tempC, out c.TemperatureC);
+            int.TryParse(GetData(current, "temp_f"), out c.TemperatureF);
+            int.TryParse(GetData(current, "temp_c"), out c.TemperatureC);
 
             return c;
         }
@@ -155,13 +151,13 @@ namespace SimpleWeather.Common.Model
         /// Returns the "data" attribute of the first matching descendant, or an empty string if
         /// either is absent.
         /// </summary>
-        private string GetData(XElement current, string node)
+        private string GetData(XElement parent, string node)
         {
             string result = string.Empty;
-            var attr = current.Descendants(node).FirstOrDefault();
-            if (attr != null)
+            var descendant = parent.Descendants(node).FirstOrDefault();
+            if (descendant != null)
             {
-                var data = attr.Attribute("data");
+                var data = descendant.Attribute("data");
                 if (data != null)
                 {
                     result = data.Value;
