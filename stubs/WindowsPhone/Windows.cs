@@ -267,7 +267,7 @@ namespace System.Windows.Navigation
     public class NavigationEventArgs : EventArgs { }
 }
 
-// The first commit names these namespaces in its using lines; nothing of them is called.
+// ForecastDay and CitiesVM name these namespaces in their using lines; nothing of them is called.
 namespace System.Windows.Ink
 {
     internal class Stroke { }
